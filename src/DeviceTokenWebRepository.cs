@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+
+using Newtonsoft.Json;
 
 using Skeleton.Mobile.Framework.Data.Models.Notification;
 using Skeleton.Mobile.Framework.Data.Soap.SoapWebRepository;
@@ -92,6 +95,51 @@ namespace Skeleton.Mobile.Framework.Data.SF.Notification
                                             ID_MobileApplication = applicationId
                                         },
                                         cancellationToken
+                );
+        }
+
+        public async Task<List<JsonNotification>> DownloadJsonNotifications(string applicationId, string platformId, string clientId, int? lastNotificationId)
+        {
+            SoapManager manager = new SoapManager(
+                            URL: WebServiceURL,
+                            Namespace: XmlNamespace,
+                            Version: SoapManager.SoapVersion.Version12,
+                            RootName: "IApplicationWebservice"
+                        );
+            // The service answers with the notifications as one JSON string.
+            string json = await manager.SendRequest<string>(
+                                        "MobileClientMessageAllMobileClient",
+                                        new MobileClientMessageAllMobileClientInput()
+                                        {
+                                            ClientID = clientId,
+                                            Hash = Device.Device.Instance.Authentication.GetKey("MobileClientMessageAllMobileClient"),
+                                            ID = lastNotificationId ?? 0,
+                                            ID_MobileApplication = applicationId,
+                                            ID_MobilePlatform = platformId
+                                        },
+                                        CancellationToken.None
+                );
+
+            return JsonConvert.DeserializeObject<List<JsonNotification>>(json);
+        }
+
+        public async Task<bool> ConfirmNotificationReceived(int notificationId)
+        {
+            SoapManager manager = new SoapManager(
+                            URL: WebServiceURL,
+                            Namespace: XmlNamespace,
+                            Version: SoapManager.SoapVersion.Version12,
+                            RootName: "IApplicationWebservice"
+                        );
+
+            return await manager.SendRequest<bool>(
+                                        "MobileClientMessageConfirm",
+                                        new MobileClientMessageConfirmInput()
+                                        {
+                                            Hash = Device.Device.Instance.Authentication.GetKey("MobileClientMessageConfirm"),
+                                            ID = notificationId
+                                        },
+                                        CancellationToken.None
                 );
         }
     }

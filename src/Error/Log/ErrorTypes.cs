@@ -1,0 +1,9 @@
+namespace Skeleton.Mobile.Framework.Error.Log
+{
+    public enum ErrorTypes
+    {
+        Info,
+        Error,
+        Critical
+    }
+}
