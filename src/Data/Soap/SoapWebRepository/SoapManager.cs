@@ -6,6 +6,7 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 
@@ -37,7 +38,7 @@ namespace Skeleton.Mobile.Framework.Data.Soap.SoapWebRepository
         public async Task<T> SendRequest<T>(string method, object input, CancellationToken cancellationToken)
         {
             XDocument payload = new XDocument();
-            using (var writer = payload.CreateWriter())
+            using (XmlWriter writer = payload.CreateWriter())
             {
                 new XmlSerializer(input.GetType(), xmlNamespace.NamespaceName).Serialize(writer, input);
             }
