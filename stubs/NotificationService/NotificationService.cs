@@ -110,13 +110,14 @@ namespace Skeleton.Mobile.Framework.Stubs
                     }
                     return null;
                 case "MobileClientMessageAllMobileClient":
-                    int top = (int)input.Element(Contract + "Top");
+                    int top = (int)input.Element(Contract + "Top"), after = (int)input.Element(Contract + "ID");
                     IEnumerable<StoredMessage> found = Messages
-                        .Where(m => m.ClientID == client && m.ID_MobileApplication == application && m.ID > (int)input.Element(Contract + "ID"))
+                        .Where(m => m.ClientID == client && m.ID_MobileApplication == application && m.ID > after)
                         .OrderBy(m => m.ID);
                     return JsonSerializer.Serialize((top > 0 ? found.Take(top) : found).Select(m => new { m.ID, m.Message }));
                 case "MobileClientMessageConfirm":
-                    StoredMessage message = Messages.Find(m => m.ID == (int)input.Element(Contract + "ID"));
+                    int id = (int)input.Element(Contract + "ID");
+                    StoredMessage message = Messages.Find(m => m.ID == id);
                     if (message != null)
                     {
                         message.Received = true;
